@@ -548,7 +548,7 @@ public class CollisionCheck : MonoBehaviour {
 			GameObject.Find ("smile").GetComponent<Image> ().enabled = true;
 			yield return new WaitForSeconds (0.5f);
 			GameObject.Find ("StarParticles").GetComponent<ParticleSystem> ().Play ();
-			iTween.MoveTo (obj, iTween.Hash ("position", new Vector3 (-212f, -468f, 0f), "time", 0.25, "islocal", true));
+			iTween.MoveTo (obj, iTween.Hash ("position", new Vector3 (-91f, -537f, 0f), "time", 0.25, "islocal", true));
 			yield return new WaitForSeconds (0.25f);
 			obj.GetComponent<Image> ().enabled = false;
 			obj.transform.GetChild (0).GetComponent<Text> ().enabled = false;
