@@ -134,7 +134,7 @@ public static class Host
     static string F(float v) => Math.Round(v, 2).ToString(CultureInfo.InvariantCulture);
 
     /// <summary>One line: name, active or not, position, scale, tag, and the state of its components.</summary>
-    public static string Show(GameObject o)
+    static string Show(GameObject o)
     {
         var t = o.transform;
         var line = o.name + ": " + (o.activeInHierarchy ? "active" : "inactive") + ", position (" + F(t.localPosition.x) + ", " + F(t.localPosition.y)
