@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// Plays short effects on this object's AudioSource, chosen by a number 0..10.
@@ -22,10 +23,16 @@ public class SoundEffectPlay : MonoBehaviour
 
     public void audioClipSound(int no, float delay)
     {
-        // Only one number is stored, so a second call before the delay runs replaces the first
-        // sound; both invokes then play the later one.
+        // Each call waits with its own number, so a second call before the delay runs doesn't
+        // replace the first sound.
+        StartCoroutine(playAfterDelay(no, delay));
+    }
+
+    IEnumerator playAfterDelay(int no, float delay)
+    {
+        yield return new WaitForSeconds(delay);
         number = no;
-        Invoke("audioplaysound", delay);
+        audioplaysound();
     }
 
 
