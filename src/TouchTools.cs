@@ -11,9 +11,11 @@ public class TouchTools : MonoBehaviour {
 
 	/// <summary>
 	/// The object being dragged right now. Whenever it is set, BeginDrag ignores every other drag,
-	/// so only one tool moves at a time. EndDrag always clears it.
+	/// so only one tool moves at a time. The EndDrag of dragImage, the image whose drag set it,
+	/// clears it.
 	/// </summary>
 	private GameObject imageToMove;
+	private RectTransform dragImage;
 	public GameObject BloodParticleTesting;
 	private SoundEffectPlay MSState;
 
@@ -199,6 +201,8 @@ public class TouchTools : MonoBehaviour {
 			imageToMove = image.gameObject;
 		}
 
+		if(imageToMove && !dragImage)
+			dragImage = image;
 	}
 
 	/// <summary>
@@ -218,6 +222,10 @@ public class TouchTools : MonoBehaviour {
 	/// </summary>
 	public void EndDrag(RectTransform image)
 	{
+		// Another finger's drag, which BeginDrag ignored, leaves the current one alone.
+		if(image != dragImage)
+			return;
+
 		if(image.name == "BeltTray" && image.tag != "NotMove" && imageToMove)
 		{
 			// DisableImage waits 0.26 s, just past this 0.25 s tween, so the copy is hidden only
@@ -295,10 +303,16 @@ public class TouchTools : MonoBehaviour {
 			// emptying finishes.
 			iTween.MoveTo(imageToMove, iTween.Hash("position",new Vector3(241,33,0),"time",0.25,"islocal",true));
 
+		}else if(image.name == "movingBloodBottle" && image.gameObject.tag != "NotMove" && imageToMove)
+		{
+			// Back to where it was filled, beside the arm. No DisableImage: its tray stays locked,
+			// and the filled bottle still has to go into the bag.
+			iTween.MoveTo(imageToMove, iTween.Hash("position",new Vector3(92,-282,0),"time",0.25,"islocal",true));
 		}
 
 		// Cleared even when no branch matched, so a drag can never stay stuck.
 		imageToMove = null;
+		dragImage = null;
 	}
 
 	/// <summary>
