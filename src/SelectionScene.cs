@@ -401,6 +401,8 @@ public class SelectionScene : MonoBehaviour,IinAppPurchaseEvents {
     {
         print("ReqAdmob");
         string adUnitId = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID";
+        if (interstitial != null)
+            interstitial.Destroy();
         interstitial = new InterstitialAd(adUnitId);
         AdRequest request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);

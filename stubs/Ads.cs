@@ -38,6 +38,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) => Engine.Print("ad: admob load interstitial " + adUnitId);
         public bool IsLoaded() => false;
         public void Show() => Engine.Print("ad: admob show interstitial " + adUnitId);
+        public void Destroy() => Engine.Print("ad: admob destroy interstitial " + adUnitId);
     }
 }
 

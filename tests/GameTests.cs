@@ -12,7 +12,7 @@ public class GameTests : Round
         Assert.Contains("scene: SelectionScene\n", output);
         foreach (var scene in new[] { "GamePlay1", "GamePlay2", "GamePlay3", "GamePlay4", "FinalScreen" })
             Assert.Equal(1, Count(output, "scene: " + scene));
-        Assert.EndsWith("scene: SelectionScene\nReqAdmob\nad: admob load interstitial YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID\n", output);
+        Assert.EndsWith("scene: SelectionScene\nReqAdmob\nad: admob destroy interstitial YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID\nad: admob load interstitial YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID\n", output);
         Assert.Equal(-177, At("Character1").x);
         Assert.Single(UnityEngine.Engine.Objects, o => o.name == "BackgroundMusic");
     }
